@@ -57,9 +57,9 @@ namespace SupCom2_Mod_Manager
             // 
             this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOK.FlatStyle = System.Windows.Forms.FlatStyle.System;
-            this.btnOK.Location = new System.Drawing.Point(127, 64);
+            this.btnOK.Location = new System.Drawing.Point(122, 64);
             this.btnOK.Name = "btnOK";
-            this.btnOK.Size = new System.Drawing.Size(70, 21);
+            this.btnOK.Size = new System.Drawing.Size(80, 26);
             this.btnOK.TabIndex = 2;
             this.btnOK.Text = "确定 &OK";
             this.btnOK.UseVisualStyleBackColor = true;
@@ -69,7 +69,7 @@ namespace SupCom2_Mod_Manager
             this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(324, 97);
+            this.ClientSize = new System.Drawing.Size(324, 102);
             this.Controls.Add(this.btnOK);
             this.Controls.Add(this.lblVersion);
             this.Controls.Add(this.lblName);

@@ -368,7 +368,7 @@ namespace SupCom2_Mod_Manager
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Application.Exit();
+            Close();
         }
 
         private void btnAddMod_Click(object sender, EventArgs e)

@@ -98,9 +98,9 @@ namespace SupCom2_Mod_Manager
             // 
             this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOK.FlatStyle = System.Windows.Forms.FlatStyle.System;
-            this.btnOK.Location = new System.Drawing.Point(262, 162);
+            this.btnOK.Location = new System.Drawing.Point(242, 162);
             this.btnOK.Name = "btnOK";
-            this.btnOK.Size = new System.Drawing.Size(70, 21);
+            this.btnOK.Size = new System.Drawing.Size(80, 26);
             this.btnOK.TabIndex = 6;
             this.btnOK.Text = "确定 &OK";
             this.btnOK.UseVisualStyleBackColor = true;
@@ -110,9 +110,9 @@ namespace SupCom2_Mod_Manager
             // 
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.FlatStyle = System.Windows.Forms.FlatStyle.System;
-            this.btnCancel.Location = new System.Drawing.Point(342, 162);
+            this.btnCancel.Location = new System.Drawing.Point(332, 162);
             this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new System.Drawing.Size(70, 21);
+            this.btnCancel.Size = new System.Drawing.Size(80, 26);
             this.btnCancel.TabIndex = 7;
             this.btnCancel.Text = "取消 &Cancel";
             this.btnCancel.UseVisualStyleBackColor = true;
@@ -123,7 +123,7 @@ namespace SupCom2_Mod_Manager
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.btnCancel;
-            this.ClientSize = new System.Drawing.Size(424, 195);
+            this.ClientSize = new System.Drawing.Size(424, 200);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnOK);
             this.Controls.Add(this.chkEnableLogging);

@@ -85,9 +85,10 @@ sealed class App : IDisposable
         Call("SaveSettings");
     }
 
+    // Closes the program through File > Exit.
     public void Close()
     {
-        Ui(() => Form.Close());
+        Click("exitToolStripMenuItem_Click");
         program.Join();
     }
 

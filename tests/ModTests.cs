@@ -26,8 +26,11 @@ public class ModTests
             Assert.Empty(Directory.GetFileSystemEntries(app.Data + "temp"));
 
             app.Add(app.Package("broken", null, Units));
+            File.WriteAllText(app.Root + "/nozip.scd", "no zip");
+            app.Add(new FileInfo(app.Root + "/nozip.scd"));
             app.Add(app.Package("again", App.Ini("alpha", "Alpha again", "1.0"), Units));
-            Assert.Equal(new[] { "Invalid or missing configuration file.", "Selected mod conflicts with existing mod in library" }, app.Messages);
+            Assert.Equal(new[] { "Invalid or missing configuration file.", "Invalid or missing configuration file.",
+                "Selected mod conflicts with existing mod in library" }, app.Messages);
             Assert.Equal(new[] { "Alpha" }, app.Names);
 
             app.Add(app.Package("beta", App.Ini("beta", "Beta", "1.0"), "textures.scd=Beta's textures"));
