@@ -406,7 +406,7 @@ namespace SupCom2_Mod_Manager
                 //patch
                 Mods[FindIndexByID(t_mod.ID)] = SC2MMData.Mod.FinalizePatchMod(t_mod, Mods[FindIndexByID(t_mod.ID)]);
                 chklbModList.Items[FindIndexByID(t_mod.ID)] = Mods[FindIndexByID(t_mod.ID)].ModName;
-                ToLog(t_mod.ModURL+"("+t_mod.ID+") patched to v"+t_mod.Version);
+                ToLog(t_mod.ModName+"("+t_mod.ID+") patched to v"+t_mod.Version);
                 return;
             }
             else if (t_mod.Priority < 0)

@@ -41,6 +41,7 @@ public class ModTests
             Assert.Equal(1.1, app.Mods[0].Version);
             Assert.Equal("Patched units", File.ReadAllText(app.Data + "scd/alpha/units.scd"));
             Assert.True(File.Exists(app.Data + "mod/alpha/alpha-patch.scd"));
+            Assert.Contains(" || Alpha(alpha) patched to v1.1", File.ReadAllText(app.Data + "log.txt"));
 
             app.Answer = "Yes";
             app.Add(app.Package("alpha2", App.Ini("alpha", "Alpha", "2.0"), "units.scd=Alpha 2 units"));
