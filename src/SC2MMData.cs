@@ -45,8 +45,7 @@ namespace SupCom2_Mod_Manager
                 mod.FileRef = modfile.Name;
                 mod.Priority = -1;
                 string temp = GetTempPath() + mod.DirRef;
-                if (Directory.Exists(temp))
-                    Directory.Delete(temp, true);
+                ClearTemp(mod);
                 try
                 {
                     new FastZip().ExtractZip(modfile.FullName, temp, null);
