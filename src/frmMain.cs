@@ -14,6 +14,7 @@ namespace SupCom2_Mod_Manager
     public partial class frmMain : Form
     {
         List<SC2MMData.Mod> Mods = new List<SC2MMData.Mod>();
+        Mutex m;
 
         public void ToLog(string instring)
         {
@@ -55,7 +56,7 @@ namespace SupCom2_Mod_Manager
                 else
                 {
                     // Paranoid, perhaps.
-                    if (modlibrary.Length != 0)
+                    if (modlibrary.Exists && modlibrary.Length != 0)
                     {
                         MessageBox.Show("Cannot migrate mods, run last used version of SC2MM and remove all loaded mods.");
                         SettingsData.AbortSaveLoad = true;
@@ -125,11 +126,12 @@ namespace SupCom2_Mod_Manager
         {
             // Single instance enforcement
             bool ok;
-            Mutex m = new Mutex(true, "SingleSC2MM", out ok);
+            m = new Mutex(true, "SingleSC2MM", out ok);
             if (!ok)
             {
                 MessageBox.Show("Another instance of this program is already running.");
                 ToLog("Program was already running, killing duplicate...");
+                SettingsData.AbortSaveLoad = true;
                 Application.Exit();
                 return;
             }

@@ -14,9 +14,8 @@ using SupCom2_Mod_Manager;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
-// Starts the program through its Main on a thread of its own (frmMain_Load's named mutex is let go
-// only when its thread ends), on a clean data folder (XDG_CONFIG_HOME) with a copy of stubs/game as
-// the game's folder, and answers message boxes and dialogs as a user would.
+// Starts the program through its Main on a thread of its own, on a clean data folder (XDG_CONFIG_HOME)
+// with a copy of stubs/game as the game's folder, and answers message boxes and dialogs as a user would.
 sealed class App : IDisposable
 {
     const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
@@ -43,8 +42,6 @@ sealed class App : IDisposable
     // Returns once the main window has loaded.
     public void Start()
     {
-        GC.Collect();
-        GC.WaitForPendingFinalizers();
         Form = null;
         ManualResetEvent loaded = new ManualResetEvent(false);
         program = new Thread(() =>
@@ -85,11 +82,12 @@ sealed class App : IDisposable
         Call("SaveSettings");
     }
 
-    // Closes the program through File > Exit.
+    // Closes the program through File > Exit, and lets go of its single instance mutex as the end of its process would.
     public void Close()
     {
         Click("exitToolStripMenuItem_Click");
         program.Join();
+        Get<Mutex>("m").Dispose();
     }
 
     public void Restart()

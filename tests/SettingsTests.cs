@@ -47,6 +47,12 @@ public class SettingsTests
             Assert.Contains("Settings file recreated.", app.Messages);
             Assert.Equal(Settings("1.02", app.Data, SC2MMData.GetSupCom2Path(), "False", "True"), File.ReadAllText(file));
 
+            app.Close();
+            File.Delete(app.Data + "SC2MM.dat");
+            File.WriteAllText(file, Settings(null, app.Data, app.Game, "True", "False"));
+            app.Start();
+            Assert.Contains("Updated to [v1.02]", app.Messages);
+
             File.WriteAllText(file, Settings("1.01", app.Data, app.Game, "True", "False"));
             app.Restart();
             Assert.Contains("Configuration data from SC2MM [v1.01] detected.\n", app.Messages);
