@@ -14,7 +14,7 @@ namespace SupCom2_Mod_Manager
     public partial class frmMain : Form
     {
         List<SC2MMData.Mod> Mods = new List<SC2MMData.Mod>();
-        Mutex m;
+        Mutex instanceMutex;
 
         public void ToLog(string instring)
         {
@@ -126,7 +126,7 @@ namespace SupCom2_Mod_Manager
         {
             // Single instance enforcement
             bool ok;
-            m = new Mutex(true, "SingleSC2MM", out ok);
+            instanceMutex = new Mutex(true, "SingleSC2MM", out ok);
             if (!ok)
             {
                 MessageBox.Show("Another instance of this program is already running.");
@@ -135,7 +135,7 @@ namespace SupCom2_Mod_Manager
                 Application.Exit();
                 return;
             }
-            GC.KeepAlive(m);
+            GC.KeepAlive(instanceMutex);
 
             // Load settings stuff and mods
             if (Directory.Exists(SC2MMData.GetAppDataPath()))

@@ -87,7 +87,7 @@ sealed class App : IDisposable
     {
         Click("exitToolStripMenuItem_Click");
         program.Join();
-        Get<Mutex>("m").Dispose();
+        Get<Mutex>("instanceMutex").Dispose();
     }
 
     public void Restart()
