@@ -19,14 +19,14 @@ namespace SupCom2_Mod_Manager
         private System.Windows.Forms.Button btnRemoveMod;
         private System.Windows.Forms.Button btnLaunch;
         private System.Windows.Forms.CheckedListBox chklbModList;
-        private System.Windows.Forms.ToolStripStatusLabel StatusStrip;
+        private System.Windows.Forms.ToolStripStatusLabel lblStatus;
         private System.Windows.Forms.RichTextBox txtLongDesc;
         private System.Windows.Forms.ToolStripMenuItem mnuAbout;
         private System.Windows.Forms.SplitContainer spltcMain;
         private System.Windows.Forms.ToolStripMenuItem mnuForumThread;
         public static double Version = 1.02;
         private System.Windows.Forms.TextBox txtMD5;
-        private System.Windows.Forms.Button btnLaunch1;
+        private System.Windows.Forms.Button btnLaunchLocal;
 
         /// <summary>
         /// Clean up any resources being used.
@@ -61,7 +61,7 @@ namespace SupCom2_Mod_Manager
             this.mnuAbout = new System.Windows.Forms.ToolStripMenuItem();
             this.filedialog = new System.Windows.Forms.OpenFileDialog();
             this.StatusBar = new System.Windows.Forms.StatusStrip();
-            this.StatusStrip = new System.Windows.Forms.ToolStripStatusLabel();
+            this.lblStatus = new System.Windows.Forms.ToolStripStatusLabel();
             this.btnAddMod = new System.Windows.Forms.Button();
             this.btnRemoveMod = new System.Windows.Forms.Button();
             this.btnLaunch = new System.Windows.Forms.Button();
@@ -69,7 +69,7 @@ namespace SupCom2_Mod_Manager
             this.txtLongDesc = new System.Windows.Forms.RichTextBox();
             this.spltcMain = new System.Windows.Forms.SplitContainer();
             this.txtMD5 = new System.Windows.Forms.TextBox();
-            this.btnLaunch1 = new System.Windows.Forms.Button();
+            this.btnLaunchLocal = new System.Windows.Forms.Button();
             this.mnuMain.SuspendLayout();
             this.StatusBar.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.spltcMain)).BeginInit();
@@ -165,17 +165,17 @@ namespace SupCom2_Mod_Manager
             // StatusBar
             // 
             this.StatusBar.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.StatusStrip});
+            this.lblStatus});
             this.StatusBar.Location = new System.Drawing.Point(0, 371);
             this.StatusBar.Name = "StatusBar";
             this.StatusBar.Size = new System.Drawing.Size(635, 22);
             this.StatusBar.TabIndex = 5;
             this.StatusBar.Text = "statusStrip1";
             // 
-            // StatusStrip
+            // lblStatus
             // 
-            this.StatusStrip.Name = "StatusStrip";
-            this.StatusStrip.Size = new System.Drawing.Size(0, 17);
+            this.lblStatus.Name = "lblStatus";
+            this.lblStatus.Size = new System.Drawing.Size(0, 17);
             // 
             // btnAddMod
             // 
@@ -280,17 +280,17 @@ namespace SupCom2_Mod_Manager
             this.txtMD5.TabIndex = 6;
             this.txtMD5.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             // 
-            // btnLaunch1
+            // btnLaunchLocal
             // 
-            this.btnLaunch1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnLaunch1.FlatStyle = System.Windows.Forms.FlatStyle.System;
-            this.btnLaunch1.Location = new System.Drawing.Point(563, 334);
-            this.btnLaunch1.Name = "btnLaunch1";
-            this.btnLaunch1.Size = new System.Drawing.Size(60, 36);
-            this.btnLaunch1.TabIndex = 4;
-            this.btnLaunch1.Text = "本地装载发射 ->";
-            this.btnLaunch1.UseVisualStyleBackColor = false;
-            this.btnLaunch1.Click += new System.EventHandler(this.btnLaunch1_Click);
+            this.btnLaunchLocal.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnLaunchLocal.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.btnLaunchLocal.Location = new System.Drawing.Point(563, 334);
+            this.btnLaunchLocal.Name = "btnLaunchLocal";
+            this.btnLaunchLocal.Size = new System.Drawing.Size(60, 36);
+            this.btnLaunchLocal.TabIndex = 4;
+            this.btnLaunchLocal.Text = "本地装载发射 ->";
+            this.btnLaunchLocal.UseVisualStyleBackColor = false;
+            this.btnLaunchLocal.Click += new System.EventHandler(this.btnLaunchLocal_Click);
             // 
             // frmMain
             // 
@@ -299,7 +299,7 @@ namespace SupCom2_Mod_Manager
             this.ClientSize = new System.Drawing.Size(635, 393);
             this.Controls.Add(this.txtMD5);
             this.Controls.Add(this.spltcMain);
-            this.Controls.Add(this.btnLaunch1);
+            this.Controls.Add(this.btnLaunchLocal);
             this.Controls.Add(this.btnLaunch);
             this.Controls.Add(this.btnRemoveMod);
             this.Controls.Add(this.btnAddMod);

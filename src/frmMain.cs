@@ -329,7 +329,7 @@ namespace SupCom2_Mod_Manager
                 SC2MMData.Mod l_mod = Mods[chklbModList.SelectedIndex];
                 string descfile = SC2MMData.GetDescPath() + l_mod.DirRef + l_mod.LongDesc;
 
-                StatusStrip.Text = " \"" + l_mod.ShortDesc + "\" Made by: " + l_mod.Author + " [v" + l_mod.Version + "]";
+                lblStatus.Text = " \"" + l_mod.ShortDesc + "\" Made by: " + l_mod.Author + " [v" + l_mod.Version + "]";
                 if(IsUnderFolder(SC2MMData.GetDescPath(), descfile) && File.Exists(descfile))
                 {
                     if (descfile.EndsWith(".rtf"))
@@ -364,7 +364,7 @@ namespace SupCom2_Mod_Manager
 
         private void ClearLabels()
         {
-            StatusStrip.Text = "";
+            lblStatus.Text = "";
             txtLongDesc.Text = "";
         }
 
@@ -711,7 +711,7 @@ namespace SupCom2_Mod_Manager
             Process.Start("steam://rungameid/40100");
         }
 
-        private void btnLaunch1_Click(object sender, EventArgs e)
+        private void btnLaunchLocal_Click(object sender, EventArgs e)
         {
             Process.Start(SettingsData.SC2Folder + @"bin\SupremeCommander2.exe");
         }        

@@ -13,7 +13,7 @@ public class LaunchTests
             app.StartWithGame();
             app.Add(app.Package("alpha", App.Ini("alpha", "Alpha", "1.0"), "units.scd=Alpha's units"));
             app.Tick(0, true);
-            app.Click("btnLaunch1_Click");
+            app.Click("btnLaunchLocal_Click");
 
             string log = app.Game + "game.log";
             Stopwatch waited = Stopwatch.StartNew();

@@ -67,7 +67,7 @@ public class ModTests
                 shown[i] = app.Ui(() =>
                 {
                     app.List.SelectedIndex = i;
-                    return app.Get<ToolStripStatusLabel>("StatusStrip").Text + "|" + app.Get<RichTextBox>("txtLongDesc").Text.Trim()
+                    return app.Get<ToolStripStatusLabel>("lblStatus").Text + "|" + app.Get<RichTextBox>("txtLongDesc").Text.Trim()
                         + "|" + app.Get<ToolStripMenuItem>("mnuForumThread").Enabled;
                 });
 
