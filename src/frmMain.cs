@@ -43,10 +43,10 @@ namespace SupCom2_Mod_Manager
                 if (!sc2mmversion.Contains("No Data for "))
                 {
                     // Version Check
-                    if (frmMain.Version > Double.Parse(SettingsData.ReadCFG(settingsFile, "$SC2MMVersion ")))
+                    if (frmMain.Version > Double.Parse(sc2mmversion))
                     {
                         //Version upgrade
-                        MessageBox.Show("Configuration data from SC2MM [v" + SettingsData.ReadCFG(settingsFile, "$SC2MMVersion ") + "] detected.\n");
+                        MessageBox.Show("Configuration data from SC2MM [v" + sc2mmversion + "] detected.\n");
                         ReadSettings(settingsFile);
                         SaveSettings();
                         MessageBox.Show("Updated to [v" + frmMain.Version + "]");
@@ -210,9 +210,7 @@ namespace SupCom2_Mod_Manager
 
         private string ApDelim(string t_snip)
         {
-            string t_delim = "||";
-            string t_new = t_snip + t_delim;
-            return t_new;
+            return t_snip + "||";
         }
 
         private void LoadModLibrary()
@@ -342,7 +340,7 @@ namespace SupCom2_Mod_Manager
                     txtLongDesc.Text = l_mod.ShortDesc;
                 }
 
-                mnuForumThread.Enabled = !Mods[chklbModList.SelectedIndex].ModURL.Contains("No Data for") & Mods[chklbModList.SelectedIndex].ModURL != "";
+                mnuForumThread.Enabled = !l_mod.ModURL.Contains("No Data for") & l_mod.ModURL != "";
             }
         }
 
@@ -390,9 +388,7 @@ namespace SupCom2_Mod_Manager
 
         private void AddToMods(FileInfo modfile)
         {            
-            SC2MMData.Mod t_mod = new SC2MMData.Mod();
-            
-            t_mod = SC2MMData.Mod.AddMod(modfile);
+            SC2MMData.Mod t_mod = SC2MMData.Mod.AddMod(modfile);
             
             if (t_mod.Priority >= 0 & !FindDupe(t_mod))
             {
