@@ -135,7 +135,6 @@ namespace SupCom2_Mod_Manager
                 Application.Exit();
                 return;
             }
-            GC.KeepAlive(instanceMutex);
 
             // Load settings stuff and mods
             if (Directory.Exists(SC2MMData.GetAppDataPath()))
